@@ -44,6 +44,7 @@ public class MouseLooking : MonoBehaviour
         if (GetComponent<Rigidbody>())
             GetComponent<Rigidbody>().freezeRotation = true;
         originalRotation = transform.localRotation;
+        SetSensitivity();
         // Takes the rotation again after two seconds, so anything that rotates the object at
         // startup becomes the base that look offsets are applied to.
         Invoke("SetOriginalRot", 2.0f);

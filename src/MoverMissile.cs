@@ -19,7 +19,6 @@ public class MoverMissile : MonoBehaviour
     private Vector3 positionTmp;
 
     public GameObject painFadeObj;
-    private Color painFadeColor;
     private Color PainColor = new Color(0.221f, 0f, 0f, 1f);
     public Texture2D painTexture;
 
@@ -60,7 +59,7 @@ public class MoverMissile : MonoBehaviour
             // A new pain overlay is spawned for every hit on a damageable collider, not only the
             // player.
             GameObject newFade = (GameObject)Instantiate(painFadeObj);
-            newFade.GetComponent<PainFade>().FadeIn(painFadeColor, painTexture, 2);
+            newFade.GetComponent<PainFade>().FadeIn(PainColor, painTexture, 2);
         }
 
         if (col.collider.tag.Equals("Player"))

@@ -6,25 +6,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// One gun's display stats, price and in-app product id; isEquiped is runtime state rebuilt from
-/// saved prefs in UIGunSelection.Start.
-/// </summary>
-[Serializable]
-public class GunAttributes
-{
-    public string gunName;
-    public Sprite gunSprite;
-    public string gunScope;
-    public int gunClipSize;
-    public int gunAccuracy;
-    public int gunPrice;
-
-    public string gunInAppId;
-    public string gunInAppPrice;
-    public bool isEquiped;
-}
-
-/// <summary>
 /// Gun browser and shop: cycles through guns, buys with saved cash or in-app purchase, and equips
 /// the chosen gun before loading gameplay.
 /// </summary>

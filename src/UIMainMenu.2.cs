@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Main menu: starts level selection and handles ads, rating, settings and quitting.
 /// </summary>
-public class UIMainMenu : MonoBehaviour
+public partial class UIMainMenu : MonoBehaviour
 {
     [SerializeField] Button btn_RemoveAds;
 
@@ -31,11 +31,6 @@ public class UIMainMenu : MonoBehaviour
         btn_RateUs.onClick.AddListener(OnRateUs);
         btn_Setting.onClick.AddListener(OnSetting);
         btn_Quit.onClick.AddListener(OnQuit);
-    }
-
-    private void Start()
-    {
-        IntegrationManager.Instance.ShowBanner();
     }
 
     private void Update()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class UIMainMenu : MonoBehaviour
+public partial class UIMainMenu : MonoBehaviour
 {
     [SerializeField]
     private GameObject Border;
@@ -41,6 +41,7 @@ public class UIMainMenu : MonoBehaviour
         backButton.onClick.AddListener(delegate { OnBack(); });
 
         textCash.text = Singleton<GameConfiguration>.Instance.GetGameIntPrefsValue("Cash").ToString();
+        Zalrotro.IntegrationManager.Instance.ShowBanner();
 
     }
 
@@ -63,7 +64,7 @@ public class UIMainMenu : MonoBehaviour
 #else
                     Zalrotro.IntegrationManager.Instance.UpdateAnalytics("weapons");
 #endif
-        Singleton<GameConfiguration>.Instance.SetGameObjectStatus(FindObjectOfType<UIWeaponsScreen>().gameObject, true);
+        Singleton<GameConfiguration>.Instance.SetGameObjectStatus(FindObjectOfType<UIWeaponsScreen>(true).gameObject, true);
     }
 
     /// <summary>
@@ -76,7 +77,7 @@ public class UIMainMenu : MonoBehaviour
 #else
                     Zalrotro.IntegrationManager.Instance.UpdateAnalytics("weapons");
 #endif
-        Singleton<GameConfiguration>.Instance.SetGameObjectStatus(FindObjectOfType<UIMarksmanScreen>().gameObject, true);
+        Singleton<GameConfiguration>.Instance.SetGameObjectStatus(FindObjectOfType<UIMarksmanScreen>(true).gameObject, true);
     }
 
     private void OnBack()

@@ -1,0 +1,8 @@
+/// <summary>
+/// How many buttons the popup shows.
+/// </summary>
+public enum UIPopupType
+{
+    OneButtonPopup,
+    TwoButtonPopup
+}
