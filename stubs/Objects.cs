@@ -31,7 +31,11 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t = 0) => PlayerLoop.Destroy((GameObject)obj, t);
 
         public static T FindObjectOfType<T>(bool includeInactive = false) where T : Object =>
-            GameObject.InScene(includeInactive).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+            FindObjectsOfType<T>(includeInactive).FirstOrDefault();
+
+        /// <summary>In hierarchy order.</summary>
+        public static T[] FindObjectsOfType<T>(bool includeInactive = false) where T : Object =>
+            GameObject.InScene(includeInactive).SelectMany(g => g.components).OfType<T>().ToArray();
     }
 
     public sealed class GameObject : Object
