@@ -11,7 +11,8 @@ namespace Zalrotro
 
     public class IntegrationManager
     {
-        public static readonly IntegrationManager Instance = new IntegrationManager();
+        /// <summary>A test may put a new one in place, so no listener outlives its test.</summary>
+        public static IntegrationManager Instance = new IntegrationManager();
 
         bool paid;
 
