@@ -141,6 +141,7 @@ public class UIWeaponsScreen : MonoBehaviour
             PlayerPrefs.SetInt(
                 Singleton<GameConfiguration>.Instance.gameCashKey,
                 GameConfiguration.INITIAL_CASH);
+        cashDisplay();
 
         selectedWeapon = PlayerPrefs.GetInt(GameConfiguration.KEY_SELECTED_WEAPON_ID);
         btnAscending.onClick.AddListener(delegate
