@@ -185,6 +185,7 @@ public class MenuTests
         Play.Fresh();
         Play.Do("click weaponsButton", "click btnAscending");
         Assert.Equal(GameConfiguration.INITIAL_CASH, Play.Cash);
+        Assert.Contains("labelCash: 1000", Program.Look());
         Assert.Contains("labelPrice: 800", Program.Look());
         Play.Do("click btnDescending", "click btnPurchase");
         Assert.Equal(1, PlayerPrefs.GetInt("Hunter"));
