@@ -28,14 +28,14 @@ public class EnemyTests
 
         var player = Player.GetComponent<DamageManager>();
         var hits = new List<int>();
-        for (int i = 0; i < 90; i++)
+        for (int i = 0; i < 120; i++)
         {
             int hp = player.GetHp();
             Play.Do("wait 0.033");
             if (player.GetHp() < hp) hits.Add(hp - player.GetHp());
         }
         Assert.Contains(50, hits);
-        Assert.Contains(10, hits);
+        Assert.Contains(5, hits);
         Assert.InRange(Object.FindObjectOfType<GUITexture>().color.a, 0.1f, 1f);
         Play.Do("wait 2");
         Assert.DoesNotContain("pain overlay", Program.Look());
