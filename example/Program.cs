@@ -12,7 +12,7 @@ using Object = UnityEngine.Object;
 
 public static class Program
 {
-    public const float FrameTime = 1f / 30;
+    const float FrameTime = 1f / 30;
 
     public static void Main()
     {
@@ -38,7 +38,7 @@ public static class Program
         Frames(1);
     }
 
-    public static void Frames(int count)
+    static void Frames(int count)
     {
         for (int i = 0; i < count; i++) PlayerLoop.Frame(FrameTime);
     }
