@@ -43,7 +43,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
     }
 
@@ -68,7 +67,7 @@ namespace UnityEngine
                 if (sq <= 0 || b * b - sq < 0) continue;
                 float t = -b - Mathf.Sqrt(b * b - sq);
                 if (t < 0 || t > maxDistance || (hit.collider != null && t >= hit.distance)) continue;
-                hit = new RaycastHit { collider = c, point = origin + direction * t, distance = t };
+                hit = new RaycastHit { collider = c, distance = t };
             }
             return hit.collider != null;
         }
