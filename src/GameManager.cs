@@ -555,11 +555,12 @@ public class GameManager : Singleton<GameManager>
     {
         int gameSelectedLevel = Singleton<GameConfiguration>.Instance.GetGameIntPrefsValue(Singleton<GameConfiguration>.Instance.gameSelectedLevelKey);
         // The next level's unlock key is gameLevelKey followed by its 1-based number. Example:
-        // finishing level 3 writes key+"4" = 1 and also makes 4 the selected level.
+        // finishing level 3 writes key+"4" = 1 and also makes 4 the selected level, unless level 3
+        // is the last level, which then stays selected.
         gameSelectedLevel++;
         Singleton<GameConfiguration>.Instance.SetGameIntPrefsValue(Singleton<GameConfiguration>.Instance.gameLevelKey + string.Empty + gameSelectedLevel, 1);
         Debug.Log(gameSelectedLevel);
-        Singleton<GameConfiguration>.Instance.SetGameIntPrefsValue(Singleton<GameConfiguration>.Instance.gameSelectedLevelKey, gameSelectedLevel);
+        Singleton<GameConfiguration>.Instance.SetGameIntPrefsValue(Singleton<GameConfiguration>.Instance.gameSelectedLevelKey, Mathf.Min(gameSelectedLevel, levelManager.GetLevelsCount()));
     }
 
     void InitPlayer()

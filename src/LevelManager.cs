@@ -57,6 +57,11 @@ public class LevelManager : MonoBehaviour
         return levels[index];
     }
 
+    public int GetLevelsCount()
+    {
+        return levels.Length;
+    }
+
 
     public void InitLevelObject(int index)
     {

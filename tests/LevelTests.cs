@@ -45,6 +45,23 @@ public class LevelTests
     }
 
     [Fact]
+    public void WinningTheLastLevelKeepsItSelected()
+    {
+        Play.Fresh();
+        PlayerPrefs.SetInt("Level2", 1);
+        PlayerPrefs.SetInt("Level3", 1);
+        Play.Level(3);
+        for (int i = 0; i < 4; i++, Play.Do("wait 1.1"))
+            foreach (var enemy in Spawned()) Play.Shoot(enemy, head: true);
+        Play.Do("wait 2.1");
+        Assert.Contains("screenTittle: <spr_LevelCompleted>", Program.Look());
+        Play.Do("click btn_Next", "wait 1.1", "click btn_Start", "wait 1");
+        Assert.Contains("[Level3] Level 3 <spr_Selected>", Program.Look());
+        Play.Do("click btn_Back", "wait 1", "click playButton", "wait 1.5");
+        Assert.Contains("screenTittle: Summit", Program.Look());
+    }
+
+    [Fact]
     public void TooFewHeadshotsFailTheLevelAndHideNext()
     {
         Play.Fresh();
