@@ -348,9 +348,8 @@ public class GameManager : Singleton<GameManager>
 
         }
 
-        // The failure can start on either no health or no time. Time running out is ignored after
-        // a win, so the countdown cannot overturn a completed level. LevelFailed itself ignores
-        // repeat starts.
+        // The failure can start on either no health or no time. A win sets isGameOver, so neither
+        // can overturn a completed level. LevelFailed itself ignores repeat starts.
         if ((playerDM.GetHp() <= 0 && !isGameOver) || (levelTime <= 0 && !isGameOver && !isGameComplete))
         {
             StartCoroutine(LevelFailed());
@@ -480,9 +479,10 @@ public class GameManager : Singleton<GameManager>
 
         yield return new WaitForSeconds(1.0f);
 
-        // The level ends only when kills exactly equal the target. A level whose spawn totals
-        // never reach totalEnemiesToKill can end only on time or health.
-        if (enemiesKilledCounter.Equals(totalEnemiesToKill))
+        // The level ends only when kills exactly equal the target, and only once: a kill after the
+        // level has ended starts nothing. A level whose spawn totals never reach totalEnemiesToKill
+        // can end only on time or health.
+        if (!isGameOver && enemiesKilledCounter.Equals(totalEnemiesToKill))
         {
             if (totalHeadShotKills > 0)
             {
@@ -515,8 +515,8 @@ public class GameManager : Singleton<GameManager>
     IEnumerator LevelFailed()
     {
 
-        // This guard makes the fail screen, analytics and OnGameFailed run once, however many
-        // callers start this coroutine.
+        // This guard makes the fail screen, analytics and OnGameFailed run once, and not after a
+        // win, however many callers start this coroutine.
         if (!isGameOver)
         {
             isGameOver = true;
@@ -541,6 +541,7 @@ public class GameManager : Singleton<GameManager>
     {
 
         isGameComplete = true;
+        isGameOver = true;
         // The unlock is saved at once, before the end screen shows after one second.
         UnlockNextLevel();
         Zalrotro.IntegrationManager.Instance.UpdateAnalytics("LevelComplete");

@@ -32,12 +32,17 @@ public class LevelTests
         foreach (var enemy in Spawned()) Play.Shoot(enemy);
         Assert.Equal("4", Play.Text("txt_enemiesCount"));
 
+        // Once won, neither a later tower kill nor the player's death ends the level again.
+        Play.Do("wait 1.1");
+        Play.Shoot(Play.Enemies("TowerSniper").Single());
+        GameObject.FindWithTag("Player").GetComponent<DamageManager>().ApplyDamage(200, Vector3.zero, null, 0);
         Play.Do("wait 2.1");
         var end = Program.Look();
         Assert.Contains("screenTittle: <spr_LevelCompleted>", end);
         Assert.Contains("valueTotal: 540", end);
         Assert.Equal(640, Play.Cash);
         Assert.Equal(1, PlayerPrefs.GetInt(GameConfiguration.KEY_FIRST_LEVEL_COMPLETED));
+        Assert.Equal(0, PlayerPrefs.GetInt("Level3"));
         Play.Do("click btn_Next", "wait 1.1", "click btn_Start", "wait 1");
         var menu = Program.Look();
         Assert.Contains("[Level2] Level 2 <spr_Selected>", menu);
