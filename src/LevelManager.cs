@@ -168,12 +168,22 @@ public class LevelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Accepts only a free point at least range away from pos. If no free point qualifies, the
-    /// recursion never ends. ResetIndexStats never frees these points, so taken cover stays taken
-    /// for the whole level.
+    /// Accepts only a free point at least range away from pos. If no free point qualifies, it
+    /// returns null and the enemy has no cover. ResetIndexStats never frees these points, so taken
+    /// cover stays taken for the whole level.
     /// </summary>
     public Transform GetCoverPoint(Vector3 pos, float range)
     {
+        bool isAnyPointFree = false;
+        for (int p = 0; p < availableEnemyCoverPoints.Length; p++)
+        {
+            isAnyPointFree |= indexStatusForCoverPoints[p].Equals(0) && Vector3.Distance(availableEnemyCoverPoints[p].position, pos) >= range;
+        }
+        if (!isAnyPointFree)
+        {
+            return null;
+        }
+
         int i = 0;
         Transform pointTransform = availableEnemyCoverPoints[i];
 

@@ -65,7 +65,7 @@ public class MoverMissile : MonoBehaviour
         if (col.collider.tag.Equals("Player"))
         {
             
-            Instantiate(particleEffect, contactPos, contactRotation);
+            Instantiate(bloodEffect, contactPos, contactRotation);
         }
         else
         {

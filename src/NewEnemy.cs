@@ -93,6 +93,8 @@ public class NewEnemy : MonoBehaviour
 
     private bool isMoving;
 
+    private int counter;
+
 
     private Transform targetPoint;
     private int wayPointIndex;
@@ -111,6 +113,7 @@ public class NewEnemy : MonoBehaviour
         anim.SetFloat("MoveVelocity", idleAnimIndex);
 
         agent = GetComponent<NavMeshAgent>();
+        audio = GetComponent<AudioSource>();
 
         InitEnemy();
 
@@ -136,12 +139,12 @@ public class NewEnemy : MonoBehaviour
 
              
             }
-            // Leaving range stops the shooting loop; shoot stays true so the loop is not restarted
-            // on return by this branch.
+            // Leaving range stops the shooting loop; clearing shoot lets it start again on return.
             if (GetDistanceFromPoint(Target.position) >= alertRangeSniper && isAlerted)
             {
                 StopAllCoroutines();
                 isAlerted = false;
+                shoot = false;
             }
 
             if (isAlerted || isAlertedBySurronding)
@@ -197,12 +200,13 @@ public class NewEnemy : MonoBehaviour
 
 
             // Entering range stops the agent and begins firing once; the flag blocks repeated
-            // starts each frame.
+            // starts each frame. A pending return to patrolling is cancelled.
             if (GetDistanceFromPoint(Target.position) <= alertRange && !shoot)
             {
                 shoot = true;
                 isAlerted = true;
                 agent.isStopped = true;
+                StopAllCoroutines();
                 StartCoroutine(ShootPlayer(1));
             }
 
@@ -262,7 +266,8 @@ public class NewEnemy : MonoBehaviour
                 }
             }
 
-            // Runs to cover at double speed while moving after a surrounding alert.
+            // Runs to cover at double speed while moving after a surrounding alert, and stops there,
+            // ready to fire again when the player comes back within range.
             if (coverPoint && isAlertedBySurronding && isMoving)
             {
                 if (agent.isStopped)
@@ -277,6 +282,7 @@ public class NewEnemy : MonoBehaviour
                 {
                     anim.SetFloat("MoveVelocity", idleAnimIndex);
                     agent.isStopped = true;
+                    isMoving = false;
                 }
             }
         }
@@ -298,15 +304,13 @@ public class NewEnemy : MonoBehaviour
     }
 
     /// <summary>
-    /// counter is reset to 0 on every call, so the check on it never passes and this always returns
-    /// false.
+    /// counter counts the calls, so arrival is not taken from the first two frames.
     /// </summary>
     bool IsDestinationReached()
     {
         bool isReached = false;
         if (isReached)
             return true;
-        int counter = 0;
         if (agent.remainingDistance <= 1.0f && counter > 1)
             isReached = true;
         else

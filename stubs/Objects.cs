@@ -216,7 +216,8 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public bool mute;
-        public void PlayOneShot(AudioClip clip) { }
+        public AudioClip lastPlayed;
+        public void PlayOneShot(AudioClip clip) => lastPlayed = clip;
     }
 
     public class Camera : Behaviour { }

@@ -43,6 +43,12 @@ public class EnemyTests
         sniper.transform.position = new Vector3(0, 1, 40);
         Play.Do("wait 0.1");
         Assert.False(sniper.isAlerted);
+        var anim = sniper.GetComponent<Animator>();
+        anim.lastTrigger = null;
+        sniper.transform.position = new Vector3(0, 1, 30);
+        Play.Do("wait 1.1");
+        Assert.Equal("Shoot", anim.lastTrigger);
+        Assert.Equal("shot", sniper.GetComponent<AudioSource>().lastPlayed.name);
     }
 
     [Fact]
@@ -72,6 +78,15 @@ public class EnemyTests
         Assert.True(patrol.isAlerted);
         Play.Do("wait 0.3");
         Assert.False(patrol.isAlerted || agent.isStopped);
+
+        // Back within range before the 3 seconds are up: it keeps firing where it stands.
+        Player.position = patrol.transform.position + new Vector3(0, 0, -20);
+        Play.Do("wait 0.1");
+        Player.position = FarAway;
+        Play.Do("wait 0.1");
+        Player.position = patrol.transform.position + new Vector3(0, 0, -20);
+        Play.Do("wait 3.1");
+        Assert.True(patrol.isAlerted && agent.isStopped);
     }
 
     [Fact]
@@ -100,6 +115,22 @@ public class EnemyTests
         before = Vector3.Distance(guard.transform.position, cover);
         Play.Do("wait 1");
         Assert.True(Vector3.Distance(guard.transform.position, cover) < before - 0.8f);
+
+        // At cover it stops, and fires again when the player comes back within range.
+        guard.transform.position = cover;
+        Play.Do("wait 0.1");
+        Assert.True(agent.isStopped);
+        Player.position = cover + new Vector3(0, 0, -20);
+        Play.Do("wait 0.1");
+        Assert.True(guard.isAlerted);
+        Assert.False(agent.enabled);
+
+        // Cover is handed out only while a free point lies far enough away.
+        var levelManager = Play.Find<LevelManager>();
+        Assert.Null(levelManager.GetCoverPoint(cover, 1000));
+        Assert.NotNull(levelManager.GetCoverPoint(cover, 0));
+        Assert.NotNull(levelManager.GetCoverPoint(cover, 0));
+        Assert.Null(levelManager.GetCoverPoint(cover, 0));
     }
 
     [Fact]
