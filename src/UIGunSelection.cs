@@ -215,11 +215,12 @@ public class UIGunSelection : MonoBehaviour
     }
 
     /// <summary>
-    /// Subscribes before starting the purchase so the result callback is not missed.
+    /// Subscribes once, before starting the purchase, so the result callback is not missed.
     /// </summary>
     void DoInApp()
     {
         OnOk();
+        IntegrationManager.Instance.OnItemPurchased -= OnItemPurchased;
         IntegrationManager.Instance.OnItemPurchased += OnItemPurchased;
         IntegrationManager.Instance.Purchase_NonConsumable(guns[gunIndex].gunInAppId);
     }
@@ -242,8 +243,10 @@ public class UIGunSelection : MonoBehaviour
             SwitchGun(gunIndex);
 
             UIManager.Instance.ShowPopup(UIPopupType.OneButtonPopup, "Message", "Congrats!\n\n You have successfully purchased \n\n" + guns[_purchasedIndex].gunName + " gun.", new KeyValuePair<string, Action>("OK", OnOk));
-            // Unsubscribes only on success, so a failed attempt leaves the handler attached.
+            // Unsubscribes on success and, below, on failure, so no handler outlives the screen.
             IntegrationManager.Instance.OnItemPurchased -= OnItemPurchased;
         }
+        else
+            IntegrationManager.Instance.OnItemPurchased -= OnItemPurchased;
     }
 }

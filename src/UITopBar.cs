@@ -24,8 +24,9 @@ public class UITopBar : MonoBehaviour {
 
     void OnFreeCash() {
         Singleton<GameConfiguration>.Instance.PlayButtonSound();
-        // Subscribes again on every click; OnRewardedCallBack removes itself, so each subscription
-        // lasts for one callback.
+        // Subscribes once however often it is clicked; OnRewardedCallBack removes itself, so the
+        // subscription lasts for one callback.
+        IntegrationManager.Instance.OnRewardedVideoCallBack -= OnRewardedCallBack;
         IntegrationManager.Instance.OnRewardedVideoCallBack += OnRewardedCallBack;
         IntegrationManager.Instance.ShowRewardedVideo(RewardType.Cash, 100);
     }

@@ -191,8 +191,8 @@ public class UIWeaponsScreen : MonoBehaviour
 
     private void OnChangeWeapon()
     {
-#if UNITY_EDITOR
         Singleton<GameConfiguration>.Instance.PlayButtonSound();
+#if UNITY_EDITOR
 #else
                     Zalrotro.IntegrationManager.Instance.DisableBanner();
 #endif
@@ -245,7 +245,7 @@ public class UIWeaponsScreen : MonoBehaviour
     public void LoseAnimation()
     {
         GetComponent<Animation>().Play("OpenMenu");
-        int value = (PlayerPrefs.GetInt(GameConfiguration.CURRENT_LEVEL_KEY)) * GameConfiguration.LOSE_CASH;
+        int value = PlayerPrefs.GetInt(Singleton<GameConfiguration>.Instance.gameCashKey) + (PlayerPrefs.GetInt(GameConfiguration.CURRENT_LEVEL_KEY)) * GameConfiguration.LOSE_CASH;
         labelCash.text = value.ToString();
         PlayerPrefs.SetInt(Singleton<GameConfiguration>.Instance.gameCashKey, value);
     }

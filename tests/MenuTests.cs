@@ -125,6 +125,14 @@ public class MenuTests
         Assert.Contains("[btn_PopupSecond] Buy $ 2.99", Program.Look());
         Play.Do("click btn_PopupSecond");
         Assert.Equal(0, PlayerPrefs.GetInt("GunTitan"));
+        Zalrotro.IntegrationManager.Instance.AnswerPaid(true);
+        var console = Console.Out;
+        var printed = new StringWriter();
+        Console.SetOut(printed);
+        Play.Do("click btn_PurchaseGun", "click btn_PopupSecond");
+        Console.SetOut(console);
+        Assert.Single(printed.ToString().Split('\n'), line => line.Contains("Titan_Gun_Purchased"));
+        Assert.Equal(1, PlayerPrefs.GetInt("GunTitan"));
 
         Play.Do("click btn_PreviousGun", "click btn_PurchaseGun", "click btn_PopupFirst");
         Assert.Equal(200, Play.Cash);
@@ -192,7 +200,7 @@ public class MenuTests
         Assert.Equal(1, PlayerPrefs.GetInt("UnitsPurchased"));
         Assert.Contains("[btnPurchase] Select", Program.Look());
         Play.Do("click btnGetCoins");
-        Assert.Equal(GameConfiguration.LOSE_CASH, Play.Cash);
+        Assert.Equal(GameConfiguration.INITIAL_CASH + GameConfiguration.LOSE_CASH, Play.Cash);
     }
 
     [Fact]
