@@ -47,7 +47,7 @@ public class UIManager : Singleton<UIManager> {
         }
 
         //Check & Bind the Screens
-        if (transform.childCount > 1) {
+        if (transform.childCount > 0) {
             foreach (Transform child in transform) {
                 if (child.GetComponent<UIScreen>() != null) {
                     screenRefs[child.GetComponent<UIScreen>().screenID] = child.GetComponent<UIScreen>();

@@ -7,6 +7,7 @@ public class WayPointsContainer : MonoBehaviour {
     
     void OnDrawGizmos() {
         for (int i = 0; i < waypoints.Count; i++) {
+            if (!waypoints[i]) continue;
             // Color is reset on each pass because the line drawing below switches it to green.
             Gizmos.color = new Color(0, 1f, 1f, 0.3f);
 
