@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -56,14 +54,10 @@ public class MenuTests
     public void MainMenuOpensLinksScreensAndQuits()
     {
         Play.Fresh();
-        var console = Console.Out;
-        var printed = new StringWriter();
-        Console.SetOut(printed);
-        Play.Do("click btn_PrivacyPolicy", "click btn_RateUs", "click btn_MoreGames", "click btn_RemoveAds");
-        Console.SetOut(console);
-        Assert.Contains("Opening https://example.com/privacy-policy", printed.ToString());
-        Assert.Contains("details?id=com.sniper.shooter", printed.ToString());
-        Assert.Contains("more-games", printed.ToString());
+        var printed = Play.Printed("click btn_PrivacyPolicy", "click btn_RateUs", "click btn_MoreGames", "click btn_RemoveAds");
+        Assert.Contains("Opening https://example.com/privacy-policy", printed);
+        Assert.Contains("details?id=com.sniper.shooter", printed);
+        Assert.Contains("more-games", printed);
         Assert.False(PlayerPrefs.HasKey("RemoveAds"));
 
         Play.Do("click weaponsButton");
@@ -126,12 +120,8 @@ public class MenuTests
         Play.Do("click btn_PopupSecond");
         Assert.Equal(0, PlayerPrefs.GetInt("GunTitan"));
         Zalrotro.IntegrationManager.Instance.AnswerPaid(true);
-        var console = Console.Out;
-        var printed = new StringWriter();
-        Console.SetOut(printed);
-        Play.Do("click btn_PurchaseGun", "click btn_PopupSecond");
-        Console.SetOut(console);
-        Assert.Single(printed.ToString().Split('\n'), line => line.Contains("Titan_Gun_Purchased"));
+        var printed = Play.Printed("click btn_PurchaseGun", "click btn_PopupSecond");
+        Assert.Single(printed.Split('\n'), line => line.Contains("Titan_Gun_Purchased"));
         Assert.Equal(1, PlayerPrefs.GetInt("GunTitan"));
 
         Play.Do("click btn_PreviousGun", "click btn_PurchaseGun", "click btn_PopupFirst");

@@ -21,6 +21,17 @@ static class Play
 
     public static string Do(params string[] commands) => string.Concat(commands.Select(Program.Run));
 
+    /// <summary>What the game prints to the console while it carries out the commands.</summary>
+    public static string Printed(params string[] commands)
+    {
+        var console = System.Console.Out;
+        var printed = new System.IO.StringWriter();
+        System.Console.SetOut(printed);
+        Do(commands);
+        System.Console.SetOut(console);
+        return printed.ToString();
+    }
+
     public static string Text(string name) => Object.FindObjectsOfType<Text>().Last(t => t.name == name).text;
 
     public static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
