@@ -8,11 +8,11 @@ public class EnemyBullet : MonoBehaviour
 {
     private int damage;
 
-    private Vector3 positionTmp;
+    private Vector3 startPosition;
 
     private void Awake()
     {
-        positionTmp = transform.position;
+        startPosition = transform.position;
     }
 
     public void SetDamageBullet(int value)
@@ -25,7 +25,7 @@ public class EnemyBullet : MonoBehaviour
         DamageManager manager = col.collider.GetComponent<DamageManager>();
         if (manager)
         {
-            manager.ApplyDamage(damage, GetComponent<Rigidbody>().velocity, col.collider.tag, Vector3.Distance(positionTmp, col.contacts[0].point));
+            manager.ApplyDamage(damage, GetComponent<Rigidbody>().velocity, col.collider.tag, Vector3.Distance(startPosition, col.contacts[0].point));
         }
         Destroy(gameObject);
     }

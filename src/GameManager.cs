@@ -96,7 +96,7 @@ public class GameManager : Singleton<GameManager>
 
     private int enemiesKilledCounter;
     private int towerEnemiesKilledCounter;
-    private int headshotCouter;
+    private int headshotCounter;
 
     private bool isStarted;
 
@@ -104,7 +104,7 @@ public class GameManager : Singleton<GameManager>
 
     private bool isGameComplete;
 
-    private Camera AsCamera;
+    private Camera actionCameraComponent;
 
     private GameObject uiGamePlay;
 
@@ -141,7 +141,7 @@ public class GameManager : Singleton<GameManager>
     private bool staticEnemy;
     private bool rpgEnemy;
 
-    private float enemyTemp;
+    private float lastEnemySpawnTime;
 
     float enemyDelay = 1.0f;
 
@@ -159,7 +159,7 @@ public class GameManager : Singleton<GameManager>
         btn_Paused.onClick.AddListener(OnPause);
         btn_StartGame.onClick.AddListener(OnStartGame);
         // Must run before InitGameManager, which reads currentLevel set here.
-        InitRefrences();
+        InitReferences();
         InitGameManager();
         Singleton<GameConfiguration>.Instance.SetGameObjectStatus(instructionScreen.gameObject, true);
 
@@ -170,9 +170,9 @@ public class GameManager : Singleton<GameManager>
 
 
 
-        // AsCamera's enabled state is checked each frame in Update to hide or show the gameplay
-        // UI.
-        AsCamera = actionCamera.GetComponent<Camera>();
+        // actionCameraComponent's enabled state is checked each frame in Update to hide or show the
+        // gameplay UI.
+        actionCameraComponent = actionCamera.GetComponent<Camera>();
 
 
         uiGamePlay = GameObject.Find("GamePlayUI");
@@ -201,25 +201,25 @@ public class GameManager : Singleton<GameManager>
 
         // Each of the four spawn blocks follows the same rule. A type is spawned only while its
         // per-wave share is unmet and its level total is not reached. Across all types, spawns are
-        // spaced at least enemyDelay seconds apart, since every spawn resets enemyTemp.
+        // spaced at least enemyDelay seconds apart, since every spawn resets lastEnemySpawnTime.
         if (!totalPatrolEnemies.Equals(0))
         {
             if (patrolEnemy)
             {
                 if (tempPatrolEnemyWaveCounter < valuePatrolEnemiesForWave)
                 {
-                    // Once one enemy spawns, enemyTemp is reset, so later loop passes in the same
-                    // frame fail the time check. At most one enemy appears per frame across all
-                    // types.
+                    // Once one enemy spawns, lastEnemySpawnTime is reset, so later loop passes in
+                    // the same frame fail the time check. At most one enemy appears per frame
+                    // across all types.
                     for (int i = 0; i < valuePatrolEnemiesForWave; i++)
                     {
-                        if (Time.time > enemyTemp + enemyDelay)
+                        if (Time.time > lastEnemySpawnTime + enemyDelay)
                         {
                             if (counterPatrolEnemies < totalPatrolEnemies)
                             {
                                 counterPatrolEnemies++;
                                 GenerateEnemy(EnemyType.Patrolling);
-                                enemyTemp = Time.time;
+                                lastEnemySpawnTime = Time.time;
                                 tempPatrolEnemyWaveCounter++;
                                 i++;
                             }
@@ -253,13 +253,13 @@ public class GameManager : Singleton<GameManager>
                 {
                     for (int i = 0; i < valueStaticEnemiesForWave; i++)
                     {
-                        if (Time.time > enemyTemp + enemyDelay)
+                        if (Time.time > lastEnemySpawnTime + enemyDelay)
                         {
                             if (counterStaticEnemies < totalStaticEnemies)
                             {
                                 counterStaticEnemies++;
                                 GenerateEnemy(EnemyType.Static);
-                                enemyTemp = Time.time;
+                                lastEnemySpawnTime = Time.time;
                                 tempStaticEnemyWaveCounter++;
                                 i++;
                             }
@@ -287,13 +287,13 @@ public class GameManager : Singleton<GameManager>
                 {
                     for (int i = 0; i < valueSniperEnemiesForWave; i++)
                     {
-                        if (Time.time > enemyTemp + enemyDelay)
+                        if (Time.time > lastEnemySpawnTime + enemyDelay)
                         {
                             if (counterSniperEnemies < totalSniperEnemies)
                             {
                                 counterSniperEnemies++;
                                 GenerateEnemy(EnemyType.Sniper);
-                                enemyTemp = Time.time;
+                                lastEnemySpawnTime = Time.time;
                                 tempSniperEnemyWaveCounter++;
                                 i++;
                             }
@@ -321,13 +321,13 @@ public class GameManager : Singleton<GameManager>
                 {
                     for (int i = 0; i < valueRPGEnemiesForWave; i++)
                     {
-                        if (Time.time > enemyTemp + enemyDelay)
+                        if (Time.time > lastEnemySpawnTime + enemyDelay)
                         {
                             if (counterRPGEnemies < totalRPGEnemies)
                             {
                                 counterRPGEnemies++;
                                 GenerateEnemy(EnemyType.RPG);
-                                enemyTemp = Time.time;
+                                lastEnemySpawnTime = Time.time;
                                 tempRPGEnemyWaveCounter++;
                                 i++;
                             }
@@ -366,7 +366,7 @@ public class GameManager : Singleton<GameManager>
         // Hides the gameplay UI while the action camera renders and shows it again otherwise.
         if (actionCamera.activeInHierarchy)
         {
-            if (AsCamera.enabled)
+            if (actionCameraComponent.enabled)
             {
                 uiGamePlay.SetActive(false);
             }
@@ -412,7 +412,7 @@ public class GameManager : Singleton<GameManager>
 
     public void SetHeadshotCount()
     {
-        headshotCouter++;
+        headshotCounter++;
     }
 
 
@@ -456,7 +456,7 @@ public class GameManager : Singleton<GameManager>
 
     }
 
-    void InitRefrences()
+    void InitReferences()
     {
         currentLevelIndex = Singleton<GameConfiguration>.Instance.GetGameIntPrefsValue(Singleton<GameConfiguration>.Instance.gameSelectedLevelKey);
         levelManager = FindObjectOfType<LevelManager>();
@@ -489,7 +489,7 @@ public class GameManager : Singleton<GameManager>
                 // Reaching the kill target without enough headshots fails the level.
                 // StopAllCoroutines cancels the other pending checks so only one end screen
                 // starts.
-                if (headshotCouter.Equals(totalHeadShotKills) || headshotCouter >= totalHeadShotKills)
+                if (headshotCounter.Equals(totalHeadShotKills) || headshotCounter >= totalHeadShotKills)
                 {
                     StopAllCoroutines();
                     StartCoroutine(LevelCompleted());
@@ -529,7 +529,7 @@ public class GameManager : Singleton<GameManager>
 
         Zalrotro.IntegrationManager.Instance.UpdateAnalytics("LevelFailed");
         yield return new WaitForSeconds(1.0f);
-        gameEndScreen.SetScreenAttributes(gameFailed, false, currentLevel.levelFailedCash, enemiesKilledCounter, headshotCouter);
+        gameEndScreen.SetScreenAttributes(gameFailed, false, currentLevel.levelFailedCash, enemiesKilledCounter, headshotCounter);
         Singleton<GameConfiguration>.Instance.SetGameObjectStatus(gameEndScreen.gameObject, true);
 
 
@@ -547,7 +547,7 @@ public class GameManager : Singleton<GameManager>
         Zalrotro.IntegrationManager.Instance.UpdateAnalytics("LevelComplete");
 
         yield return new WaitForSeconds(1.0f);
-        gameEndScreen.SetScreenAttributes(gameCompleted, true, currentLevel.levelWonCash, enemiesKilledCounter, headshotCouter);
+        gameEndScreen.SetScreenAttributes(gameCompleted, true, currentLevel.levelWonCash, enemiesKilledCounter, headshotCounter);
         Singleton<GameConfiguration>.Instance.SetGameObjectStatus(gameEndScreen.gameObject, true);
         Zalrotro.IntegrationManager.Instance.OnGameCompleted();
     }
@@ -593,7 +593,7 @@ public class GameManager : Singleton<GameManager>
             txt_ClipSize.text = FindObjectOfType<Gun>().ClipSize.ToString();
             txt_BulletsLeft.text = FindObjectOfType<Gun>().Clip.ToString();
             txt_TotalHeadShot.text = totalHeadShotKills.ToString();
-            txt_valueHeadShot.text = headshotCouter.ToString();
+            txt_valueHeadShot.text = headshotCounter.ToString();
         
     }
 
@@ -654,14 +654,14 @@ public class GameManager : Singleton<GameManager>
 
         Vector3 pos = levelManager.GetPosForEnemy(type);
 
-        var enem = Instantiate(enemy[i], pos, Quaternion.identity);
+        var spawnedEnemy = Instantiate(enemy[i], pos, Quaternion.identity);
 
         // Renaming to the type name makes spawned enemies findable by type in the hierarchy.
-        enem.name = type.ToString();
+        spawnedEnemy.name = type.ToString();
 
 
 
-        enem.GetComponent<NewEnemy>().SetReady(this, type);
+        spawnedEnemy.GetComponent<NewEnemy>().SetReady(this, type);
         switch (type)
         {
             case EnemyType.Patrolling:

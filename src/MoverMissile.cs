@@ -16,7 +16,7 @@ public class MoverMissile : MonoBehaviour
     private float bulletSpeed = 1f;
 
     private Rigidbody rigidBody;
-    private Vector3 positionTmp;
+    private Vector3 startPosition;
 
     public GameObject painFadeObj;
     private Color PainColor = new Color(0.221f, 0f, 0f, 1f);
@@ -27,7 +27,7 @@ public class MoverMissile : MonoBehaviour
     {
         // Spawn position is kept so the damage call can be given the distance travelled to the hit
         // point.
-        positionTmp = transform.position;
+        startPosition = transform.position;
         rigidBody = GetComponent<Rigidbody>();
     }
 
@@ -55,7 +55,7 @@ public class MoverMissile : MonoBehaviour
         {
             // Fixed damage of 50; the distance from spawn to contact is passed along, e.g. spawn
             // at 0,0,0 and hit at 0,0,20 gives 20.
-            manager.ApplyDamage(50, rigidBody.velocity, null, Vector3.Distance(positionTmp, contactPos));
+            manager.ApplyDamage(50, rigidBody.velocity, null, Vector3.Distance(startPosition, contactPos));
             // A new pain overlay is spawned for every hit on a damageable collider, not only the
             // player.
             GameObject newFade = (GameObject)Instantiate(painFadeObj);

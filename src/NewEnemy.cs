@@ -75,7 +75,7 @@ public class NewEnemy : MonoBehaviour
 
     public Transform MuzzlePoint;
 
-    private float shoottemp;
+    private float lastShotTime;
     private float alertRange = 25;
     private float shootSpread = 5;
     private float alertRangeSniper = 35;
@@ -399,7 +399,7 @@ public class NewEnemy : MonoBehaviour
         shootTarget(posShot, dir.normalized);
         movePosition = transform.position;
         moveDirection = Vector3.zero;
-        shoottemp = Time.time;
+        lastShotTime = Time.time;
         // Integer Random.Range excludes maxOffset, so the delay is minOffset to maxOffset minus
         // one seconds.
         StartCoroutine(ShootPlayer(Random.Range(minOffset, maxOffset)));

@@ -45,9 +45,9 @@ public class UIGameEndScreen : UIBaseGamePlay
     /// <summary>
     /// Call this once per level end, since each call adds the total to the saved cash again.
     /// </summary>
-    public void SetScreenAttributes(Sprite tittle ,bool isCompleted,int lvlreward, int totalKills, int headshotKills)
+    public void SetScreenAttributes(Sprite title ,bool isCompleted,int lvlreward, int totalKills, int headshotKills)
     {
-        screenTittle.sprite = tittle;
+        screenTittle.sprite = title;
 
         valueLevelReward.text = lvlreward.ToString();
         valueTotalKills.text = totalKills.ToString();

@@ -9,9 +9,9 @@ public class UIInstructionScreen : MonoBehaviour
     [SerializeField] Text screenTittle = null;
     [SerializeField] Text screenDescription = null;
 
-    public void SetScreenAttributes(string tittle, string description)
+    public void SetScreenAttributes(string title, string description)
     {
-        screenTittle.text = tittle;
+        screenTittle.text = title;
         screenDescription.text = description;
     }
 }

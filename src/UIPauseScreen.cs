@@ -29,14 +29,14 @@ public class UIPauseScreen : UIBaseGamePlay
 
         // The listener is added before the value is loaded, so loading writes the same value back
         // to prefs once.
-        gameSensitivitySlider.onValueChanged.AddListener(OnSensitvitySlider);
+        gameSensitivitySlider.onValueChanged.AddListener(OnSensitivitySlider);
         gameSensitivitySlider.value = GameConfiguration.Instance.GetGameFloatPrefsValue(GameConfiguration.Instance.gameSensitivityKey);
     }
 
     /// <summary>
     /// Saves on every drag step; the stored value is the slider's own value.
     /// </summary>
-    void OnSensitvitySlider(float value)
+    void OnSensitivitySlider(float value)
     {
         GameConfiguration.Instance.SetGameFloatPrefsValue(GameConfiguration.Instance.gameSensitivityKey, gameSensitivitySlider.value);
         FindObjectOfType<MouseLooking>().SetSensitivity();

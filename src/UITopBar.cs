@@ -40,11 +40,11 @@ public class UITopBar : MonoBehaviour {
         // Only a completed cash video pays out, and the amount comes from the callback rather than
         // the 100 requested.
         if (_result.Equals(RewardVideoResults.Completed) && _rewardType.Equals(RewardType.Cash)) {
-            int m_MoneyToCollect = Singleton<GameConfiguration>.Instance.GetGameIntPrefsValue(Singleton<GameConfiguration>.Instance.gameCashKey);
+            int cashInHand = Singleton<GameConfiguration>.Instance.GetGameIntPrefsValue(Singleton<GameConfiguration>.Instance.gameCashKey);
             // For example, 250 stored plus a 100 reward saves 350, and the label is then
             // refreshed.
-            m_MoneyToCollect += _valueOfReward;
-            Singleton<GameConfiguration>.Instance.SetGameIntPrefsValue(Singleton<GameConfiguration>.Instance.gameCashKey, m_MoneyToCollect);
+            cashInHand += _valueOfReward;
+            Singleton<GameConfiguration>.Instance.SetGameIntPrefsValue(Singleton<GameConfiguration>.Instance.gameCashKey, cashInHand);
             InitCashInHand();
         }
         // This runs for every result, including skipped or failed videos, so the handler never
