@@ -559,7 +559,7 @@ public class GameManager : Singleton<GameManager>
         // finishing level 3 writes key+"4" = 1 and also makes 4 the selected level, unless level 3
         // is the last level, which then stays selected.
         gameSelectedLevel++;
-        Singleton<GameConfiguration>.Instance.SetGameIntPrefsValue(Singleton<GameConfiguration>.Instance.gameLevelKey + string.Empty + gameSelectedLevel, 1);
+        Singleton<GameConfiguration>.Instance.SetGameIntPrefsValue(Singleton<GameConfiguration>.Instance.gameLevelKey + gameSelectedLevel, 1);
         Debug.Log(gameSelectedLevel);
         Singleton<GameConfiguration>.Instance.SetGameIntPrefsValue(Singleton<GameConfiguration>.Instance.gameSelectedLevelKey, Mathf.Min(gameSelectedLevel, levelManager.GetLevelsCount()));
     }
@@ -647,10 +647,8 @@ public class GameManager : Singleton<GameManager>
     void GenerateEnemy(EnemyType type)
     {
 
-        int i = 0;
-
         // Picks any enemy prefab for any type. The type itself is set only through SetReady.
-        i = Random.Range(i, enemy.Length);
+        int i = Random.Range(0, enemy.Length);
 
         Vector3 pos = levelManager.GetPosForEnemy(type);
 
@@ -680,20 +678,17 @@ public class GameManager : Singleton<GameManager>
 
     public WayPointsContainer GetWayPoints()
     {
-        WayPointsContainer container = levelManager.GetWayPoints();
-        return container;
+        return levelManager.GetWayPoints();
     }
 
     public Transform GetCoverPoint(Vector3 pos, float range)
     {
-        Transform pointTransform = levelManager.GetCoverPoint(pos, range);
-        return pointTransform;
+        return levelManager.GetCoverPoint(pos, range);
     }
 
     public Transform GetTargetPointForStatic()
     {
-        Transform pointTransform = levelManager.GetTargetPointForStatic();
-        return pointTransform;
+        return levelManager.GetTargetPointForStatic();
     }
 
 

@@ -47,7 +47,6 @@ public class MoverMissile : MonoBehaviour
         ContactPoint contact = col.contacts[0];
         Quaternion contactRotation = Quaternion.FromToRotation(Vector3.up, contact.normal);
         Vector3 contactPos = contact.point;
-        contactPos = new Vector3(contactPos.x, contactPos.y, contactPos.z);
         
         DamageManager manager = col.collider.GetComponent<DamageManager>();
 
@@ -58,7 +57,7 @@ public class MoverMissile : MonoBehaviour
             manager.ApplyDamage(50, rigidBody.velocity, null, Vector3.Distance(startPosition, contactPos));
             // A new pain overlay is spawned for every hit on a damageable collider, not only the
             // player.
-            GameObject newFade = (GameObject)Instantiate(painFadeObj);
+            GameObject newFade = Instantiate(painFadeObj);
             newFade.GetComponent<PainFade>().FadeIn(PainColor, painTexture, 2);
         }
 

@@ -238,7 +238,7 @@ public class NewEnemy : MonoBehaviour
             {
                 // Writes into the shared transform handed out by the GameManager, moving that
                 // point to this enemy's position.
-                staticEnemyPoint.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+                staticEnemyPoint.position = transform.position;
                 isAlerted = true;
                 shoot = true;
                 // The NavMeshAgent is disabled while firing so the enemy stays in place.
@@ -298,9 +298,7 @@ public class NewEnemy : MonoBehaviour
 
     float GetDistanceFromPoint(Vector3 pos)
     {
-        float val = 0.0f;
-        val = Vector3.Distance(transform.position, pos);
-        return val;
+        return Vector3.Distance(transform.position, pos);
     }
 
     /// <summary>
@@ -409,9 +407,9 @@ public class NewEnemy : MonoBehaviour
     {
         if (projectile)
         {
-            var clone = Instantiate(projectile.gameObject,
+            var clone = Instantiate(projectile,
                                                      position,
-                                                      transform.rotation) as GameObject;
+                                                      transform.rotation);
             clone.transform.forward = direction;
             // RPG projectiles move themselves and get no damage value or impulse here.
             if (!enemyType.Equals(EnemyType.RPG))
@@ -435,7 +433,7 @@ public class NewEnemy : MonoBehaviour
         {
             var clone = Instantiate(shootFX,
                 position,
-                Quaternion.identity) as GameObject;
+                Quaternion.identity);
             clone.transform.forward = direction;
             Destroy(clone, 2.0f);
         }
@@ -451,7 +449,6 @@ public class NewEnemy : MonoBehaviour
     /// </summary>
     Transform GetNextWayPoint()
     {
-        Transform nextWaypoint = wayPoints.waypoints[0];
         if (wayPointIndex < wayPoints.waypoints.Count - 1)
         {
             wayPointIndex++;
@@ -461,8 +458,7 @@ public class NewEnemy : MonoBehaviour
             wayPointIndex = 0;
         }
 
-        nextWaypoint = wayPoints.waypoints[wayPointIndex];
-        return nextWaypoint;
+        return wayPoints.waypoints[wayPointIndex];
     }
 
 

@@ -132,7 +132,7 @@ public class UIGunSelection : MonoBehaviour
     /// </summary>
     void SwitchGun(int index)
     {
-        txt_GunName.text = guns[index].gunName.ToString();
+        txt_GunName.text = guns[index].gunName;
         spr_CurrentGun.sprite = guns[index].gunSprite;
         txt_GunScope.text = guns[index].gunScope;
         txt_GunClipSize.text = guns[index].gunClipSize.ToString();
@@ -189,7 +189,7 @@ public class UIGunSelection : MonoBehaviour
             UIManager.Instance.ShowPopup(UIPopupType.OneButtonPopup, "Message", "Congrats!\n\n You have successfully purchased \n\n" + guns[gunIndex].gunName + " gun.", new KeyValuePair<string, Action>("OK", OnOk));
         }
         else
-            UIManager.Instance.ShowPopup(UIPopupType.TwoButtonPopup, "Message", "Sorry! \n\n You don't have enough cash to purchased \n \n" + guns[gunIndex].gunName + " gun.", new KeyValuePair<string, Action>("OK", OnOk), new KeyValuePair<string, Action>("Buy $ " + guns[gunIndex].gunInAppPrice + "", DoInApp));
+            UIManager.Instance.ShowPopup(UIPopupType.TwoButtonPopup, "Message", "Sorry! \n\n You don't have enough cash to purchased \n \n" + guns[gunIndex].gunName + " gun.", new KeyValuePair<string, Action>("OK", OnOk), new KeyValuePair<string, Action>("Buy $ " + guns[gunIndex].gunInAppPrice, DoInApp));
 
         GameConfiguration.Instance.PlayButtonSound();
     }
