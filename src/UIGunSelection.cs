@@ -76,7 +76,7 @@ public class UIGunSelection : MonoBehaviour
             UIManager.Instance.GoToScreen(UIScreenType.Loading);
             // The loading screen must be active before this lookup, since FindObjectOfType skips
             // inactive objects.
-            FindObjectOfType<UILoading>().Init("GamePlaySniperSnow");
+            FindObjectOfType<UILoading>().Init(GameConfiguration.GAMEPLAY_SCENE);
 
 
             IntegrationManager.Instance.OnLoadingScreen();

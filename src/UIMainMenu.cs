@@ -40,7 +40,7 @@ public partial class UIMainMenu : MonoBehaviour
         marksmanButton.onClick.AddListener(delegate { MarksMan(); });
         backButton.onClick.AddListener(delegate { OnBack(); });
 
-        textCash.text = Singleton<GameConfiguration>.Instance.GetGameIntPrefsValue("Cash").ToString();
+        textCash.text = Singleton<GameConfiguration>.Instance.GetGameIntPrefsValue(Singleton<GameConfiguration>.Instance.gameCashKey).ToString();
         Zalrotro.IntegrationManager.Instance.ShowBanner();
 
     }
